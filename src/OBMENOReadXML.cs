@@ -70,6 +70,12 @@ public class OBMENOReadXML : OBMENOMoreGames
 
 	public static string Texture6url;
 	public static string link6url;
+
+    void Start()
+    {
+        GetAdDetails();
+        StartCoroutine(LoadXmlAllinone());
+    }
     
     public IEnumerator LoadXMLData(string str)
     {
@@ -160,6 +166,7 @@ public class OBMENOReadXML : OBMENOMoreGames
         else
 		{
             Application.LoadLevel("MainMenu");
+            yield break;
         }
 
         // The rollercoaster entry's linkto names the game-specific settings file. LoadXMLData then
