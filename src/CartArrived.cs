@@ -32,6 +32,11 @@ public class CartArrived : MonoBehaviour {
         }
     }
 
+    void levelcomplete()
+    {
+        Application.LoadLevel("LevelComplete");
+    }
+
 
 
 }
