@@ -16,5 +16,6 @@ public class speed_Test : MonoBehaviour
     {
         // Speed in units per second, rounded to a whole number, e.g. 3.6 becomes 4.
         speed_Val = Mathf.Round(GetComponent<Rigidbody>().velocity.magnitude);
+        Display_Speed.text = speed_Val.ToString();
     }
 }

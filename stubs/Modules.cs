@@ -14,7 +14,7 @@ namespace UnityEngine
     {
         public static float deltaTime;
         public static float timeScale = 1;
-        internal static float time;
+        internal static double time;
         internal static int frameCount;
     }
 

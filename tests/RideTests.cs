@@ -80,13 +80,13 @@ public class RideTests : SceneTest
         Assert.False(cart.GetComponent<TrackCart>().enabled);
         Frames(0.4f);
         Assert.Equal(cart.transform, stopFollow.transform.parent);
-        Frames(0.2f);
+        Frames(0.3f);
         Assert.Null(stopFollow.transform.parent);
         Assert.True(stopFollow.GetComponent<LookCamera>().enabled);
         Vector3 facing = stopFollow.transform.rotation * Vector3.forward;
         Vector3 toCart = cart.transform.position - stopFollow.transform.position;
         Assert.True((facing - toCart * (1 / toCart.magnitude)).magnitude < 0.001f);
-        LevelCompleteAfter(1.4f);
+        LevelCompleteAfter(1.3f);
     }
 
     [Fact]
