@@ -164,7 +164,7 @@ namespace UnityEngine
         /// <summary>Runs to the first yield now; the frame loop resumes it.</summary>
         public void StartCoroutine(IEnumerator routine)
         {
-            Engine.Step(new Engine.Routine { owner = this, steps = routine });
+            Engine.Step(new Engine.Routine { steps = routine });
         }
 
         public static void print(object message)
