@@ -39,14 +39,6 @@ public class RideTests : SceneTest
         return Make(name, tag: tag).AddComponent<BoxCollider>();
     }
 
-    void LevelCompleteAfter(float seconds)
-    {
-        Frames(seconds - 0.2f);
-        Assert.Null(Application.loadedLevelName);
-        Frames(0.3f);
-        Assert.Equal("LevelComplete", Application.loadedLevelName);
-    }
-
     [Fact]
     public void HitCrashesAMovingCartLeavesTheCameraAndEndsTheLevel()
     {
@@ -63,7 +55,7 @@ public class RideTests : SceneTest
         Assert.Equal(500f, cart.GetComponent<Rigidbody>().velocity.z);
         Assert.Equal(0, PlayerPrefs.GetInt("LevelResults"));
         Assert.Null(mainCamera.transform.parent);
-        LevelCompleteAfter(2);
+        AskedForAfter("LevelComplete", 2);
         Assert.Equal((0f, 2f, -5f), (mainCamera.transform.position.x, mainCamera.transform.position.y, mainCamera.transform.position.z));
         Assert.True(cart.transform.position.z > 900);
     }
@@ -86,7 +78,7 @@ public class RideTests : SceneTest
         Vector3 facing = stopFollow.transform.rotation * Vector3.forward;
         Vector3 toCart = cart.transform.position - stopFollow.transform.position;
         Assert.True((facing - toCart * (1 / toCart.magnitude)).magnitude < 0.001f);
-        LevelCompleteAfter(1.3f);
+        AskedForAfter("LevelComplete", 1.3f);
     }
 
     [Fact]
@@ -101,7 +93,7 @@ public class RideTests : SceneTest
         cart.SendMessage("OnTriggerEnter", Obstacle("Hitend"));
         Assert.Equal((100, 80, 6, 6, 1), (PlayerPrefs.GetInt("TotalCash"), PlayerPrefs.GetInt("LevelCash"),
             PlayerPrefs.GetInt("Level"), PlayerPrefs.GetInt("Levellock"), PlayerPrefs.GetInt("LevelResults")));
-        LevelCompleteAfter(2);
+        AskedForAfter("LevelComplete", 2);
 
         Engine.Clear();
         PlayerPrefs.SetInt("Level", 29);
@@ -190,7 +182,7 @@ public class RideTests : SceneTest
 
         arrival.gameObject.SendMessage("OnTriggerStay", Obstacle("Cart", "motion"));
         Assert.False(arrival.UI_Game.activeSelf || arrival.UI_Buttons.activeSelf);
-        LevelCompleteAfter(1);
+        AskedForAfter("LevelComplete", 1);
         Assert.DoesNotContain("Error", Log);
     }
 }

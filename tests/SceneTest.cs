@@ -40,4 +40,13 @@ public abstract class SceneTest : IDisposable
     {
         Engine.RunFrames((int)Math.Round(seconds / frame), frame);
     }
+
+    /// <summary>Checks the scene is not asked for shortly before the given seconds pass, and is soon after.</summary>
+    protected static void AskedForAfter(string scene, float seconds)
+    {
+        Frames(seconds - 0.2f);
+        Assert.Null(Application.loadedLevelName);
+        Frames(0.3f);
+        Assert.Equal(scene, Application.loadedLevelName);
+    }
 }

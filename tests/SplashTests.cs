@@ -70,10 +70,7 @@ public class SplashTests : SceneTest
     {
         for (int i = 0; i < 20 && reader.MenuPopup == null; i++) Frames(0.1f);
         Assert.NotNull(reader.MenuPopup);
-        Frames(0.8f);
-        Assert.Null(Application.loadedLevelName);
-        Frames(0.3f);
-        Assert.Equal("MainMenu", Application.loadedLevelName);
+        AskedForAfter("MainMenu", AdIDs.NextLevelLoadTime);
     }
 
     [Fact]
