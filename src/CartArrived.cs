@@ -26,7 +26,8 @@ public class CartArrived : MonoBehaviour {
 
                 UI_Game.SetActive(false);
                 UI_Buttons.SetActive(false);
-                Invoke("levelcomplete", 1.0f);
+                if (!IsInvoking("levelcomplete"))
+                    Invoke("levelcomplete", 1.0f);
             }
 
         }

@@ -483,6 +483,34 @@ public class OBMENOReadXML : OBMENOMoreGames
         {
             LevelFailPopup.RightIconTexture = www.texture;
         }
+
+		www = new WWW(LevelFailPopup.thirdIconTextureURL);
+		yield return www;
+		if (www.error == null)
+		{
+			LevelFailPopup.ThirdIconTexture = www.texture;
+		}
+
+        www = new WWW(LevelFailPopup.LeftIcon1TextureURL);
+        yield return www;
+        if (www.error == null)
+        {
+            LevelFailPopup.LeftIcon1Texture = www.texture;
+        }
+
+        www = new WWW(LevelFailPopup.RightIcon1TextureURL);
+        yield return www;
+        if (www.error == null)
+        {
+            LevelFailPopup.RightIcon1Texture = www.texture;
+        }
+
+		www = new WWW(LevelFailPopup.thirdIcon1TextureURL);
+		yield return www;
+		if (www.error == null)
+		{
+			LevelFailPopup.ThirdIcon1Texture = www.texture;
+		}
     }
 
     public IEnumerator LoadNextLevel(float waitTime)

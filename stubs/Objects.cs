@@ -161,6 +161,11 @@ namespace UnityEngine
             Engine.invokes.Add(new Engine.Pending { owner = this, method = methodName, at = Time.time + time });
         }
 
+        public bool IsInvoking(string methodName)
+        {
+            return Engine.invokes.Any(p => p.owner == this && p.method == methodName);
+        }
+
         /// <summary>Runs to the first yield now; the frame loop resumes it.</summary>
         public void StartCoroutine(IEnumerator routine)
         {

@@ -160,6 +160,9 @@ public class RideTests : SceneTest
         Assert.NotEqual(Quaternion.identity, cheering[0].transform.rotation);
         Frames(1.7f);
         Assert.All(cheering, fan => Assert.Equal((false, true), (fan.GetComponent<Animator>().enabled, fan.GetComponent<BoxCollider>().enabled)));
+        float settled = cheering[0].transform.position.y;
+        Frames(2.5f);
+        Assert.Equal(settled, cheering[0].transform.position.y);
         driver.Reload();
         Assert.Equal(0, Application.loadedLevel);
     }
@@ -182,7 +185,11 @@ public class RideTests : SceneTest
 
         arrival.gameObject.SendMessage("OnTriggerStay", Obstacle("Cart", "motion"));
         Assert.False(arrival.UI_Game.activeSelf || arrival.UI_Buttons.activeSelf);
-        AskedForAfter("LevelComplete", 1);
+        Frames(0.1f);
+        arrival.gameObject.SendMessage("OnTriggerStay", Obstacle("Cart", "motion"));
+        AskedForAfter("LevelComplete", 0.9f);
+        Frames(1);
+        Assert.Single(Log.Split('\n'), line => line.Contains("LoadLevel LevelComplete"));
         Assert.DoesNotContain("Error", Log);
     }
 }

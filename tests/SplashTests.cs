@@ -97,6 +97,7 @@ public class SplashTests : SceneTest
         Assert.Equal(Png, reader.MenuPopup.ThirdIcon1Texture.bytes);
         Assert.Equal(Png, reader.LevelCompletePopup.LeftIconTexture.bytes);
         Assert.Equal(Png, reader.LevelFailPopup.RightIconTexture.bytes);
+        Assert.Equal(Png, reader.LevelFailPopup.ThirdIcon1Texture.bytes);
     }
 
     [Fact]

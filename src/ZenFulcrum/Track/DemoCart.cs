@@ -87,9 +87,9 @@ namespace ZenFulcrum.Track
 
 				}
 
-				// Invoked on each frame damn holds, so down can run several times, each lowering
-				// 0.03.
-				Invoke ("down", 2f);
+				// Queued once while damn holds, so down runs once, lowering 0.03.
+				if (!IsInvoking ("down"))
+					Invoke ("down", 2f);
 			}
 			
 
