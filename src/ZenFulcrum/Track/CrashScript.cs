@@ -7,7 +7,7 @@ namespace ZenFulcrum.Track
 	public class CrashScript : MonoBehaviour {
 
 		public GameObject Ambiencebg;
-		private Animator anim_diff;
+		private Animator anim_man;
 		private Animator anim_fem;
 		public GameObject AnimMan;
 		public GameObject AnimFem;
@@ -33,7 +33,7 @@ namespace ZenFulcrum.Track
 			PlayerPrefs.SetInt("LevelResults",0);
 			PlayerPrefs.SetInt("GameplayStart",0);
 
-			anim_diff=AnimMan.GetComponent<Animator>();
+			anim_man=AnimMan.GetComponent<Animator>();
 			anim_fem=AnimFem.GetComponent<Animator>();
 
             // Levelcoins needs an entry for every value LevelSelected can hold, or this index
@@ -160,17 +160,17 @@ namespace ZenFulcrum.Track
 					Ambiencebg.SetActive (true);
 				}
 
-				anim_diff.Play("A");
+				anim_man.Play("A");
 				anim_fem.Play("clap");
 
 			}
 			if(other.gameObject.tag =="jink"){
-				anim_diff.Play("HandShake");
+				anim_man.Play("HandShake");
 				anim_fem.Play("A");
 
 			}
 			if(other.gameObject.tag =="bink"){
-				anim_diff.Play("clap");
+				anim_man.Play("clap");
 				anim_fem.Play("HandShake");
 
 			}
@@ -180,7 +180,7 @@ namespace ZenFulcrum.Track
 				if (Ambiencebg != null) {
 					Ambiencebg.SetActive (false);
 				}
-				anim_diff.Play("sitleft");
+				anim_man.Play("sitleft");
 				anim_fem.Play("sitright");
 				
 			}
