@@ -11,7 +11,7 @@ namespace ZenFulcrum.Track
 		private Animator anim_fem;
 		public GameObject AnimMan;
 		public GameObject AnimFem;
-		GameObject[] gjk;
+		GameObject[] animatedObjects;
 
 		public GameObject stop_Follow;
 		public int[] Levelcoins;

@@ -9,13 +9,13 @@ namespace ZenFulcrum.Track
 	{
 		
 		public float speed = 10.0f;
-		GameObject[] gjk;
+		GameObject[] animatedObjects;
 
 		public GameObject display;
 		public GameObject reload;
 		public GameObject cam;
 
-		bool damn;
+		bool animatingLevelComplete;
 
 		void Start () {
 		
@@ -57,37 +57,37 @@ namespace ZenFulcrum.Track
 
 
 //level complete animation
-			if(damn)
+			if(animatingLevelComplete)
 			{
-				// Runs every frame while damn is set. Indices 0 to 4 rise 0.02 and drift sideways
+				// Runs every frame while the animation plays. Indices 0 to 4 rise 0.02 and drift sideways
 				// by +0.01, -0.02, +0.03, -0.04 and +0.05; any further objects only spin.
-				gjk=GameObject.FindGameObjectsWithTag("damn");
+				animatedObjects=GameObject.FindGameObjectsWithTag("damn");
 
-				for (int i = 0; i < gjk.Length; i++) {
+				for (int i = 0; i < animatedObjects.Length; i++) {
 
 					if (i == 0) {
-						gjk [i].transform.position = new Vector3 (gjk [i].transform.position.x + 0.01f, gjk [i].transform.position.y + 0.02f, gjk [i].transform.position.z);
+						animatedObjects [i].transform.position = new Vector3 (animatedObjects [i].transform.position.x + 0.01f, animatedObjects [i].transform.position.y + 0.02f, animatedObjects [i].transform.position.z);
 					}
 					if (i == 1) {
-						gjk [i].transform.position = new Vector3 (gjk [i].transform.position.x - 0.02f, gjk [i].transform.position.y + 0.02f, gjk [i].transform.position.z);
+						animatedObjects [i].transform.position = new Vector3 (animatedObjects [i].transform.position.x - 0.02f, animatedObjects [i].transform.position.y + 0.02f, animatedObjects [i].transform.position.z);
 					}
 					if (i == 2) {
-						gjk [i].transform.position = new Vector3 (gjk [i].transform.position.x + 0.03f, gjk [i].transform.position.y + 0.02f, gjk [i].transform.position.z);
+						animatedObjects [i].transform.position = new Vector3 (animatedObjects [i].transform.position.x + 0.03f, animatedObjects [i].transform.position.y + 0.02f, animatedObjects [i].transform.position.z);
 					}
 					if (i == 3) {
-						gjk [i].transform.position = new Vector3 (gjk [i].transform.position.x - 0.04f, gjk [i].transform.position.y + 0.02f, gjk [i].transform.position.z);
+						animatedObjects [i].transform.position = new Vector3 (animatedObjects [i].transform.position.x - 0.04f, animatedObjects [i].transform.position.y + 0.02f, animatedObjects [i].transform.position.z);
 					}
 					if (i == 4) {
-						gjk [i].transform.position = new Vector3 (gjk [i].transform.position.x + 0.05f, gjk [i].transform.position.y + 0.02f, gjk [i].transform.position.z);
+						animatedObjects [i].transform.position = new Vector3 (animatedObjects [i].transform.position.x + 0.05f, animatedObjects [i].transform.position.y + 0.02f, animatedObjects [i].transform.position.z);
 					}
 
-					gjk[i].transform.Rotate(1,1,1);
+					animatedObjects[i].transform.Rotate(1,1,1);
 
 				
 
 				}
 
-				// Queued once while damn holds, so down runs once, lowering 0.03.
+				// Queued once while the animation plays, so down runs once, lowering 0.03.
 				if (!IsInvoking ("down"))
 					Invoke ("down", 2f);
 			}
@@ -98,17 +98,17 @@ namespace ZenFulcrum.Track
 
 
 		void down (){
-			damn = false;
-			// Every tagged object needs an Animator and a BoxCollider; gjk comes from the last
-			// Update.
-			for(int i=0; i < gjk.Length;i++){
-				gjk[i].transform.Rotate(1,1,1);
-				gjk[i].GetComponent<Animator>().enabled=false;
-				gjk[i].GetComponent<BoxCollider>().enabled=true;
+			animatingLevelComplete = false;
+			// Every tagged object needs an Animator and a BoxCollider; animatedObjects comes from the
+			// last Update.
+			for(int i=0; i < animatedObjects.Length;i++){
+				animatedObjects[i].transform.Rotate(1,1,1);
+				animatedObjects[i].GetComponent<Animator>().enabled=false;
+				animatedObjects[i].GetComponent<BoxCollider>().enabled=true;
 
 
 
-				gjk[i].transform.position=new Vector3(gjk[i].transform.position.x,gjk[i].transform.position.y-0.03f,gjk[i].transform.position.z);
+				animatedObjects[i].transform.position=new Vector3(animatedObjects[i].transform.position.x,animatedObjects[i].transform.position.y-0.03f,animatedObjects[i].transform.position.z);
 			}
 		}
 
@@ -131,7 +131,7 @@ namespace ZenFulcrum.Track
 				reload.gameObject.SetActive(true);
 
 				// Starts the level-complete animation in Update.
-				damn=true;
+				animatingLevelComplete=true;
 
 			}
 
