@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class leftrightcontrol : MonoBehaviour
 {
-    bool realse; // hold realse to move back...
+    bool released; // set on release to move back...
     // Start is called before the first frame update
     void Start()
     {
@@ -14,19 +14,19 @@ public class leftrightcontrol : MonoBehaviour
     {
         if (Input.GetMouseButtonUp(0))
         {
-            realse = true;
+            released = true;
         }
 
         if (Input.GetMouseButtonDown(0))
         {
-            realse = false;
+            released = false;
         }
 
         // Stays set after release, so easing continues until the next press.
-        if (realse) // anim - back to center
+        if (released) // anim - back to center
         {
             // Each frame closes 10*deltaTime of the gap to 0.5, about a sixth at 60 fps.
-            GetComponent<UIScrollBar>().value = Mathf.Lerp(GetComponent<UIScrollBar>().value, 0.5f, 10 * Time.deltaTime); ;
+            GetComponent<UIScrollBar>().value = Mathf.Lerp(GetComponent<UIScrollBar>().value, 0.5f, 10 * Time.deltaTime);
         }
     }
 
